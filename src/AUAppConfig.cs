@@ -103,7 +103,7 @@ namespace pos.ClientConfig
                 // in the catch and returns false. Any URL cached earlier is kept.
                 _doc.Load(_mainExePath + _xmlFileName);
 
-                foreach (System.Xml.XmlElement element in _doc.DocumentElement)
+                foreach (System.Xml.XmlElement element in _doc.DocumentElement.SelectNodes("*"))
                 {
                     if (element[_ItemName].InnerText.Trim() == AUAppConfig.m_ConfigServerURL)
                     {
@@ -128,7 +128,7 @@ namespace pos.ClientConfig
         {
             // Only the first matching item is updated. If no item has that name, the file is saved
             // unchanged and nothing is added.
-            foreach (System.Xml.XmlElement element in _doc.DocumentElement)
+            foreach (System.Xml.XmlElement element in _doc.DocumentElement.SelectNodes("*"))
             {
                 if (element[_ItemName].InnerText.Trim() == elementName)
                 {

@@ -35,10 +35,12 @@ namespace pos.ClientConfig
             }
             try
             {
-                EventLog elog = new EventLog();
-                elog.Source = m_source;
-                elog.Log = m_logname;
-                elog.WriteEntry(message, type);
+                using (EventLog elog = new EventLog())
+                {
+                    elog.Source = m_source;
+                    elog.Log = m_logname;
+                    elog.WriteEntry(message, type);
+                }
             }
             catch (Exception es)
             {

@@ -102,7 +102,7 @@ namespace pos.ClientConfig
                 // item keep their new values.
                 _doc.Load(_mainExePath + _xmlFileName);
 
-                foreach (System.Xml.XmlElement element in _doc.DocumentElement)
+                foreach (System.Xml.XmlElement element in _doc.DocumentElement.SelectNodes("*"))
                 {
                     // Names are matched case-insensitively after trimming. Unknown names are
                     // ignored. With duplicates, the last one wins.
@@ -154,7 +154,7 @@ namespace pos.ClientConfig
             // is exact and case-sensitive, unlike LoadXmlConfig.
             _doc.Load(_mainExePath + _xmlFileName);
 
-            foreach (System.Xml.XmlElement element in _doc.DocumentElement)
+            foreach (System.Xml.XmlElement element in _doc.DocumentElement.SelectNodes("*"))
             {
                 if (element[ITEMNAME].InnerText.Trim() == xname)
                 {
@@ -171,7 +171,7 @@ namespace pos.ClientConfig
         /// <param name="elementValue">节点值</param>
         private static void WriteXmlConfig(string elementName, string elementValue)
         {
-            foreach (System.Xml.XmlElement element in _doc.DocumentElement)
+            foreach (System.Xml.XmlElement element in _doc.DocumentElement.SelectNodes("*"))
             {
                 if (element[ITEMNAME].InnerText.Trim() == elementName)
                 {
@@ -194,7 +194,7 @@ namespace pos.ClientConfig
         /// </summary>
         private static void WriteXmlConfig(SCListStruct scl)
         {
-            foreach (System.Xml.XmlElement element in _doc.DocumentElement)
+            foreach (System.Xml.XmlElement element in _doc.DocumentElement.SelectNodes("*"))
             {
                 if (element[ITEMNAME].InnerText.Trim() == scl.Name)
                 {
@@ -210,13 +210,13 @@ namespace pos.ClientConfig
         }
 
         /// <summary>
-        /// Returns the default struct with Value 0 when the name does not match (compared without
+        /// Returns the default struct with Value 0 when the name does not match (compared after
         /// trimming). A non-integer value also leaves Value at 0.
         /// </summary>
         public static SCListStruct ReadValue(XmlElement element, string itname)
         {
             SCListStruct scl = new SCListStruct(itname);
-            if (element[ITEMNAME].InnerText.ToUpper() == itname.ToUpper())
+            if (element[ITEMNAME].InnerText.Trim().ToUpper() == itname.ToUpper())
             {
                 try
                 {

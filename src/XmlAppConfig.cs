@@ -151,7 +151,7 @@ namespace pos.ClientConfig
 				_doc.Load(_mainExePath+_xmlFileName);
 
 				//遍历所有元素(记录)
-				foreach(XmlElement node in _doc.DocumentElement)
+				foreach(XmlElement node in _doc.DocumentElement.SelectNodes("*"))
 				{
 					if(node[_varName].InnerText.Trim()==m_StoreId)
 						_storeId=node[_varValue].InnerText.Trim();
@@ -286,7 +286,7 @@ namespace pos.ClientConfig
 			//装载文档
 			_doc.Load(_mainExePath+_xmlFileName);
 			//遍历所有元素(记录)
-			foreach(XmlElement node in _doc.DocumentElement)
+			foreach(XmlElement node in _doc.DocumentElement.SelectNodes("*"))
 			{
 				// Returns the first record with this name, so duplicates after it are ignored. A
 				// record missing either child throws, and so does a file that cannot be loaded.
@@ -303,7 +303,7 @@ namespace pos.ClientConfig
 			// True means no record has been found yet.
 			bool blnHasFind=true;
 			//遍历所有元素(记录)
-			foreach(XmlElement node in _doc.DocumentElement)
+			foreach(XmlElement node in _doc.DocumentElement.SelectNodes("*"))
 			{
 				if(node[_varName].InnerText.Trim()==elementName)
 				{
@@ -607,7 +607,7 @@ namespace pos.ClientConfig
 			try
 			{
 				//遍历所有元素(记录)
-				foreach(XmlElement node in _doc.DocumentElement)
+				foreach(XmlElement node in _doc.DocumentElement.SelectNodes("*"))
 				{
 					if(node[_varName].InnerText.Trim()==m_picX)
 						_picx=int.Parse(node[_varValue].InnerText.Trim());				

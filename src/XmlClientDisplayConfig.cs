@@ -107,7 +107,7 @@ namespace pos.ClientConfig
 				_doc.Load(_mainExePath+_xmlFileName);
 
 				//遍历所有元素(记录)
-				foreach(XmlElement node in _doc.DocumentElement)
+				foreach(XmlElement node in _doc.DocumentElement.SelectNodes("*"))
 				{
 					if(node[_varName].InnerText.Trim()==m_byteSize)
 						_byteSize=node[_varValue].InnerText.Trim();
@@ -188,7 +188,7 @@ namespace pos.ClientConfig
 			// True means no record with this name has been found yet.
 			bool blnHasFind=true;
 			//遍历所有元素(记录)
-			foreach(XmlElement node in _doc.DocumentElement)
+			foreach(XmlElement node in _doc.DocumentElement.SelectNodes("*"))
 			{
 				if(node[_varName].InnerText.Trim()==elementName)
 				{
@@ -256,7 +256,7 @@ namespace pos.ClientConfig
 			_doc.Load( _mainExePath+_xmlFileName);
 
 			//遍历所有元素(记录)
-			foreach(XmlElement node in _doc.DocumentElement)
+			foreach(XmlElement node in _doc.DocumentElement.SelectNodes("*"))
 			{
 				if(node[_varName].InnerText.Trim()==xname)
 					return node[_varValue].InnerText.Trim();

@@ -187,7 +187,7 @@ namespace pos.ClientConfig
                 _doc.Load(_mainExePath + _xmlFileName);
                 // Entries are applied in file order. If a name appears twice, the later entry
                 // wins.
-                foreach (System.Xml.XmlElement root in _doc.DocumentElement)
+                foreach (System.Xml.XmlElement root in _doc.DocumentElement.SelectNodes("*"))
                 {
                     // The names above PandStoreCharge are compared case-sensitively.
                     // PandStoreCharge and the names after it are compared ignoring case.
@@ -578,7 +578,7 @@ namespace pos.ClientConfig
             // The shared document is reloaded from disk on every call. Any unsaved in-memory edits
             // are replaced, and file errors propagate to the caller.
             _doc.Load(_mainExePath + _xmlFileName);
-            foreach (System.Xml.XmlElement root in _doc.DocumentElement)
+            foreach (System.Xml.XmlElement root in _doc.DocumentElement.SelectNodes("*"))
             {
                 // The first entry with an exact, case-sensitive name match wins. Its value is
                 // returned trimmed.
@@ -598,7 +598,7 @@ namespace pos.ClientConfig
             // reload.
             bool addNew = true;
             //查找参数是否存在
-            foreach (System.Xml.XmlElement root in _doc.DocumentElement)
+            foreach (System.Xml.XmlElement root in _doc.DocumentElement.SelectNodes("*"))
             {
                 // The match is case-sensitive, so an entry whose name differs only by case is not
                 // updated. A new entry is appended instead.

@@ -57,7 +57,7 @@ namespace pos.ClientConfig
                 // If the file is missing or unreadable, this returns false after logging. All
                 // values stay empty strings.
                 _doc.Load(_mainExePath + _xmlFileName);
-                foreach (System.Xml.XmlElement root in _doc.DocumentElement)
+                foreach (System.Xml.XmlElement root in _doc.DocumentElement.SelectNodes("*"))
                 {
                     // Name matching is case-sensitive. An entry without a varName or varValue
                     // child throws, which stops the loop and leaves later values unread.

@@ -235,6 +235,10 @@ namespace pos.ClientConfig.Tests
             doc.LoadXml("<Item><ItemName>PayBill</ItemName><ItemValue> 66 </ItemValue><ItemDescription>pay</ItemDescription></Item>");
             var read = SCListConfig.ReadValue(doc.DocumentElement, SCListConfig.m_PayBill);
             Assert.Equal(new object[] { "PayBill", 66, "pay" }, new object[] { read.Name, read.Value, read.Description });
+
+            Write("RetailShortCutList.xml", Items(" NewBill\n", "14"));
+            Assert.True(SCListConfig.LoadXmlConfig());
+            Assert.Equal(14, SCListConfig.NewBill.Value);
         }
 
         [Fact]
