@@ -57,7 +57,7 @@ namespace pos.ClientConfig
         private static SCListStruct _ChangeQuantity;//修改数量
         private static SCListStruct _ChangeAmount;//修改单品价格
         private static SCListStruct _TotalChgAmount;//整单调价
-        private static SCListStruct _ProcessHuangUp;//取暂存单
+        private static SCListStruct _ProcessHangUp;//取暂存单
         private static SCListStruct _MultiInput;//多项输入
         private static SCListStruct _RemarkInput;//标注商品
         private static SCListStruct _DeleteKey;//删除键
@@ -107,7 +107,7 @@ namespace pos.ClientConfig
                     // Names are matched case-insensitively after trimming. Unknown names are
                     // ignored. With duplicates, the last one wins.
                     if (element[ITEMNAME].InnerText.Trim().ToUpper() == m_IsApplySC.ToUpper())
-                        _IsApplySC = bool.Parse(element[ITEMVALUE].InnerText.ToString());
+                        _IsApplySC = bool.Parse(element[ITEMVALUE].InnerText);
                     else if (element[ITEMNAME].InnerText.Trim().ToUpper() == m_FootInfo.ToUpper())
                         _FootInfo = ReadValue(element, m_FootInfo);
                     else if (element[ITEMNAME].InnerText.Trim().ToUpper() == m_NewBill.ToUpper())
@@ -127,7 +127,7 @@ namespace pos.ClientConfig
                     else if (element[ITEMNAME].InnerText.Trim().ToUpper() == m_TotalChgAmount.ToUpper())
                         _TotalChgAmount = ReadValue(element, m_TotalChgAmount);
                     else if (element[ITEMNAME].InnerText.Trim().ToUpper() == m_ProcessHuangUp.ToUpper())
-                        _ProcessHuangUp = ReadValue(element, m_ProcessHuangUp);
+                        _ProcessHangUp = ReadValue(element, m_ProcessHuangUp);
                     else if (element[ITEMNAME].InnerText.Trim().ToUpper() == m_MultiInput.ToUpper())
                         _MultiInput = ReadValue(element, m_MultiInput);
                     else if (element[ITEMNAME].InnerText.Trim().ToUpper() == m_RemarkInput.ToUpper())
@@ -224,7 +224,7 @@ namespace pos.ClientConfig
                 }
                 catch { }
                 // Throws NullReferenceException when the item has no ItemDescription child.
-                scl.Description = element["ItemDescription"].InnerText;
+                scl.Description = element[ITEMDESCRIPTION].InnerText;
             }
             return scl;
         }
@@ -311,14 +311,13 @@ namespace pos.ClientConfig
         }
 
         /// <summary>
-        /// The property name differs in spelling from the underlying field and the ProcessHuangUp
-        /// item name.
+        /// The property name differs in spelling from the ProcessHuangUp item name.
         /// </summary>
         public static SCListStruct ProcessHangUp
         {
             get
             {
-                return _ProcessHuangUp;
+                return _ProcessHangUp;
             }
         }
 
