@@ -35,7 +35,7 @@ namespace pos.ClientConfig
         
         /// <summary>
         /// Each child of the root element must have a varName and a varValue child. The loaders
-        /// cast these lookups directly, so a missing child throws.
+        /// read these children directly, so a missing child throws.
         /// </summary>
         private const string _varName = "varName";
         private const string _varValue = "varValue";
@@ -187,32 +187,32 @@ namespace pos.ClientConfig
                 _doc.Load(_mainExePath + _xmlFileName);
                 // Entries are applied in file order. If a name appears twice, the later entry
                 // wins.
-                foreach (System.Xml.XmlElement root in _doc.DocumentElement.SelectNodes("*"))
+                foreach (XmlElement node in _doc.DocumentElement.SelectNodes("*"))
                 {
                     // The names above PandStoreCharge are compared case-sensitively.
                     // PandStoreCharge and the names after it are compared ignoring case.
-                    if (((XmlElement)root[_varName]).InnerText.Trim() == m_ModifySaleRetPrice)
-                        _modifySaleRetPrice = bool.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
-                    else if (((XmlElement)root[_varName]).InnerText.Trim() == m_SerialNum)
-                        _SerialNum =((XmlElement)root[_varValue]).InnerText.Trim();
-                    else if (((XmlElement)root[_varName]).InnerText.Trim() == m_DevHandle)
+                    if (node[_varName].InnerText.Trim() == m_ModifySaleRetPrice)
+                        _modifySaleRetPrice = bool.Parse(node[_varValue].InnerText.Trim());
+                    else if (node[_varName].InnerText.Trim() == m_SerialNum)
+                        _SerialNum =node[_varValue].InnerText.Trim();
+                    else if (node[_varName].InnerText.Trim() == m_DevHandle)
                     {
                         // A bad DevHandle value is ignored, and the previous value is kept.
                         try
                         {
-                            _DevHandle = long.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
+                            _DevHandle = long.Parse(node[_varValue].InnerText.Trim());
                         }
                         catch { }
                         
                     }
-                    else if (((XmlElement)root[_varName]).InnerText.Trim() == m_VailePos)
+                    else if (node[_varName].InnerText.Trim() == m_VailePos)
                     {
                         // Options wrapped in try/catch fall back to their default on a bad value.
                         // Unwrapped options such as PwdNotice or PriceSelection throw, which ends
                         // the whole load with false.
                         try
                         {
-                            _VailePos = bool.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
+                            _VailePos = bool.Parse(node[_varValue].InnerText.Trim());
                         }
                         catch
                         {
@@ -220,188 +220,188 @@ namespace pos.ClientConfig
                         }
 
                     }
-                    else if (((XmlElement)root[_varName]).InnerText.Trim() == m_CustomPrint)
-                        _CustomPrint = bool.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
-                    else if (((XmlElement)root[_varName]).InnerText.Trim() == m_PwdNotice)
-                        _pwdNotice = bool.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
-                    else if (((XmlElement)root[_varName]).InnerText.Trim() == m_Password)
-                        _passWord = ((XmlElement)root[_varValue]).InnerText.Trim();
-                    else if (((XmlElement)root[_varName]).InnerText.Trim() == m_DiscountLimit)
-                        _discountLimit = bool.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
-                    else if (((XmlElement)root[_varName]).InnerText.Trim() == m_DiscountCount)
-                        _discountCount = double.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
-                    else if (((XmlElement)root[_varName]).InnerText.Trim() == m_StylePicDirName)
-                        _stylepicdirname = ((XmlElement)root[_varValue]).InnerText.Trim();
-                    else if (((XmlElement)root[_varName]).InnerText.Trim() == m_PriceSelection)
-                        _priceSelection = int.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
-                    else if (((XmlElement)root[_varName]).InnerText.Trim() == m_ListDayCount)
-                        _listDayCount = int.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
-                    else if (((XmlElement)root[_varName]).InnerText.Trim() == m_VIPRechargeNM)
-                        _VIPRechargeNM = int.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
-                    else if (((XmlElement)root[_varName]).InnerText.Trim() == m_IsPrint)
-                        _isPrint = bool.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
-                    else if (((XmlElement)root[_varName]).InnerText.Trim() == m_IsBalance)
-                        _isBalance = bool.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
-                    else if (((XmlElement)root[_varName]).InnerText.Trim() == m_IsWellenorBalance)
-                        _isWellenorBalance = bool.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
-                    else if (((XmlElement)root[_varName]).InnerText.Trim() == m_POSNo)
-                        _posNo = ((XmlElement)root[_varValue]).InnerText.Trim();
-                    else if(((XmlElement)root[_varName]).InnerText.Trim().ToUpper() == m_PandStoreCharge.ToUpper())
-                        _PandStoreCharge = bool.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
-                    else if(((XmlElement)root[_varName]).InnerText.Trim().ToUpper() == m_RetailPrefixNo.ToUpper())
-                        _RetailPrefixNo = ((XmlElement)root[_varValue]).InnerText.ToString();
-                    else if (((XmlElement)root[_varName]).InnerText.Trim().ToUpper() == m_VerifyLocalMDB.ToUpper())
-                        _VerifyLocalMDB = ((XmlElement)root[_varValue]).InnerText.Trim();
-                    else if (((XmlElement)root[_varName]).InnerText.Trim().ToUpper() == m_WellenorTeMai.ToUpper())
+                    else if (node[_varName].InnerText.Trim() == m_CustomPrint)
+                        _CustomPrint = bool.Parse(node[_varValue].InnerText.Trim());
+                    else if (node[_varName].InnerText.Trim() == m_PwdNotice)
+                        _pwdNotice = bool.Parse(node[_varValue].InnerText.Trim());
+                    else if (node[_varName].InnerText.Trim() == m_Password)
+                        _passWord = node[_varValue].InnerText.Trim();
+                    else if (node[_varName].InnerText.Trim() == m_DiscountLimit)
+                        _discountLimit = bool.Parse(node[_varValue].InnerText.Trim());
+                    else if (node[_varName].InnerText.Trim() == m_DiscountCount)
+                        _discountCount = double.Parse(node[_varValue].InnerText.Trim());
+                    else if (node[_varName].InnerText.Trim() == m_StylePicDirName)
+                        _stylepicdirname = node[_varValue].InnerText.Trim();
+                    else if (node[_varName].InnerText.Trim() == m_PriceSelection)
+                        _priceSelection = int.Parse(node[_varValue].InnerText.Trim());
+                    else if (node[_varName].InnerText.Trim() == m_ListDayCount)
+                        _listDayCount = int.Parse(node[_varValue].InnerText.Trim());
+                    else if (node[_varName].InnerText.Trim() == m_VIPRechargeNM)
+                        _VIPRechargeNM = int.Parse(node[_varValue].InnerText.Trim());
+                    else if (node[_varName].InnerText.Trim() == m_IsPrint)
+                        _isPrint = bool.Parse(node[_varValue].InnerText.Trim());
+                    else if (node[_varName].InnerText.Trim() == m_IsBalance)
+                        _isBalance = bool.Parse(node[_varValue].InnerText.Trim());
+                    else if (node[_varName].InnerText.Trim() == m_IsWellenorBalance)
+                        _isWellenorBalance = bool.Parse(node[_varValue].InnerText.Trim());
+                    else if (node[_varName].InnerText.Trim() == m_POSNo)
+                        _posNo = node[_varValue].InnerText.Trim();
+                    else if(node[_varName].InnerText.Trim().ToUpper() == m_PandStoreCharge.ToUpper())
+                        _PandStoreCharge = bool.Parse(node[_varValue].InnerText.Trim());
+                    else if(node[_varName].InnerText.Trim().ToUpper() == m_RetailPrefixNo.ToUpper())
+                        _RetailPrefixNo = node[_varValue].InnerText.ToString();
+                    else if (node[_varName].InnerText.Trim().ToUpper() == m_VerifyLocalMDB.ToUpper())
+                        _VerifyLocalMDB = node[_varValue].InnerText.Trim();
+                    else if (node[_varName].InnerText.Trim().ToUpper() == m_WellenorTeMai.ToUpper())
                     {
                         try
                         {
-                            _WellenorTeMai = int.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
+                            _WellenorTeMai = int.Parse(node[_varValue].InnerText.Trim());
                         }
                         catch
                         {
                             _WellenorTeMai = 1;
                         }
                     }
-                    else if (((XmlElement)root[_varName]).InnerText.Trim().ToUpper() == m_PrintMethod.ToUpper())
+                    else if (node[_varName].InnerText.Trim().ToUpper() == m_PrintMethod.ToUpper())
                     {
                         try
                         {
-                            _PrintMethod = int.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
+                            _PrintMethod = int.Parse(node[_varValue].InnerText.Trim());
                         }
                         catch
                         {
                             _PrintMethod = 0;
                         }
                     }
-                    else if (((XmlElement)root[_varName]).InnerText.Trim().ToUpper() == m_FakeRate.ToUpper())
+                    else if (node[_varName].InnerText.Trim().ToUpper() == m_FakeRate.ToUpper())
                     {
                         try
                         {
-                            _FakeRate = double.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
+                            _FakeRate = double.Parse(node[_varValue].InnerText.Trim());
                         }
                         catch
                         {
                             _FakeRate = 1.0;
                         }
                     }
-                    else if (((XmlElement)root[_varName]).InnerText.Trim().ToUpper() == m_FakeRateVisible.ToUpper())
+                    else if (node[_varName].InnerText.Trim().ToUpper() == m_FakeRateVisible.ToUpper())
                     {
                         try
                         {
-                            _FakeRateVisible = bool.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
+                            _FakeRateVisible = bool.Parse(node[_varValue].InnerText.Trim());
                         }
                         catch
                         {
                             _FakeRateVisible = false;
                         }
                     }
-                    else if (((XmlElement)root[_varName]).InnerText.Trim().ToUpper() == m_FakeSaleVisible.ToUpper())
+                    else if (node[_varName].InnerText.Trim().ToUpper() == m_FakeSaleVisible.ToUpper())
                     {
                         try
                         {
-                            _FakeSaleVisible = bool.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
+                            _FakeSaleVisible = bool.Parse(node[_varValue].InnerText.Trim());
                         }
                         catch
                         {
                             _FakeSaleVisible = false;
                         }
                     }
-                    else if (((XmlElement)root[_varName]).InnerText.Trim().ToUpper() == m_FakeVisible.ToUpper())
+                    else if (node[_varName].InnerText.Trim().ToUpper() == m_FakeVisible.ToUpper())
                     {
                         try
                         {
-                            _FakeVisible = bool.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
+                            _FakeVisible = bool.Parse(node[_varValue].InnerText.Trim());
                         }
                         catch
                         {
                             _FakeVisible = false;
                         }
                     }
-                    else if (((XmlElement)root[_varName]).InnerText.Trim().ToUpper() == m_PosUcg.ToUpper())
+                    else if (node[_varName].InnerText.Trim().ToUpper() == m_PosUcg.ToUpper())
                     {
                         try
                         {
-                            _PosUcg = int.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
+                            _PosUcg = int.Parse(node[_varValue].InnerText.Trim());
                         }
                         catch
                         {
                             _PosUcg = 1;
                         }
                     }
-                    else if (((XmlElement)root[_varName]).InnerText.Trim().ToUpper() == m_UserCustomerView.ToUpper())
+                    else if (node[_varName].InnerText.Trim().ToUpper() == m_UserCustomerView.ToUpper())
                     {
                         try
                         {
-                            _UserCustomerView = bool.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
+                            _UserCustomerView = bool.Parse(node[_varValue].InnerText.Trim());
                         }
                         catch
                         {
                             _UserCustomerView = false;
                         }
                     }
-                    else if (((XmlElement)root[_varName]).InnerText.Trim().ToUpper() == m_VipPrefix.ToUpper())
-                        _VipPrefix = ((XmlElement)root[_varValue]).InnerText.Trim();
-                    else if (((XmlElement)root[_varName]).InnerText.Trim().ToUpper() == m_SkuPriceSelection.ToUpper())
+                    else if (node[_varName].InnerText.Trim().ToUpper() == m_VipPrefix.ToUpper())
+                        _VipPrefix = node[_varValue].InnerText.Trim();
+                    else if (node[_varName].InnerText.Trim().ToUpper() == m_SkuPriceSelection.ToUpper())
                     {
                         try
                         {
-                            _SkuPriceSelection = int.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
+                            _SkuPriceSelection = int.Parse(node[_varValue].InnerText.Trim());
                         }
                         catch
                         {
                             _SkuPriceSelection = 1;
                         }
                     }
-                    else if (((XmlElement)root[_varName]).InnerText.Trim().ToUpper() == m_AmountSelection.ToUpper())
+                    else if (node[_varName].InnerText.Trim().ToUpper() == m_AmountSelection.ToUpper())
                     {
                         try
                         {
-                            _amountSelection = int.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
+                            _amountSelection = int.Parse(node[_varValue].InnerText.Trim());
                         }
                         catch
                         {
                             _amountSelection = 1;
                         }
                     }
-                    else if (((XmlElement)root[_varName]).InnerText.Trim().ToUpper() == m_Attrib.ToUpper())
+                    else if (node[_varName].InnerText.Trim().ToUpper() == m_Attrib.ToUpper())
                     {
                         try
                         {
-                            _Attrib = ((XmlElement)root[_varValue]).InnerText.Trim();
+                            _Attrib = node[_varValue].InnerText.Trim();
                         }
                         catch
                         {
                             _Attrib = "";
                         }
                     }
-                    else if (((XmlElement)root[_varName]).InnerText.Trim().ToUpper() == m_HDsend.ToUpper())
+                    else if (node[_varName].InnerText.Trim().ToUpper() == m_HDsend.ToUpper())
                     {
                         try
                         {
-                            _HDSend = bool.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
+                            _HDSend = bool.Parse(node[_varValue].InnerText.Trim());
                         }
                         catch
                         {
                             _HDSend = false;
                         }
                     }
-                    else if (((XmlElement)root[_varName]).InnerText.Trim().ToUpper() == m_DBChoose.ToUpper())
+                    else if (node[_varName].InnerText.Trim().ToUpper() == m_DBChoose.ToUpper())
                     {
                         try
                         {
-                            _DBChoose = int.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
+                            _DBChoose = int.Parse(node[_varValue].InnerText.Trim());
                         }
                         catch
                         {
                             _DBChoose = 1;
                         }
                     }
-                    else if (((XmlElement)root[_varName]).InnerText.Trim().ToUpper() == m_Com.ToUpper())
+                    else if (node[_varName].InnerText.Trim().ToUpper() == m_Com.ToUpper())
                     {
                         try
                         {
-                            _Com = int.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
+                            _Com = int.Parse(node[_varValue].InnerText.Trim());
                         }
                         catch
                         {
@@ -409,11 +409,11 @@ namespace pos.ClientConfig
                         }
 
                     }else
-                        if (((XmlElement)root[_varName]).InnerText.Trim().ToUpper() == m_TaskBarState.ToUpper())
+                        if (node[_varName].InnerText.Trim().ToUpper() == m_TaskBarState.ToUpper())
                         {
                             try
                             {
-                                _TaskBarState = int.Parse(((XmlElement)root[_varValue]).InnerText.Trim());
+                                _TaskBarState = int.Parse(node[_varValue].InnerText.Trim());
                             }
                             catch
                             {
@@ -421,11 +421,11 @@ namespace pos.ClientConfig
                             }
 
                         }else
-                            if (((XmlElement)root[_varName]).InnerText.Trim().ToUpper() == m_VIPPic.ToUpper())
+                            if (node[_varName].InnerText.Trim().ToUpper() == m_VIPPic.ToUpper())
                             {
                                 try
                                 {
-                                    _VIPPic = ((XmlElement)root[_varValue]).InnerText.Trim().ToString();
+                                    _VIPPic = node[_varValue].InnerText.Trim().ToString();
                                 }
                                 catch
                                 {
@@ -578,12 +578,12 @@ namespace pos.ClientConfig
             // The shared document is reloaded from disk on every call. Any unsaved in-memory edits
             // are replaced, and file errors propagate to the caller.
             _doc.Load(_mainExePath + _xmlFileName);
-            foreach (System.Xml.XmlElement root in _doc.DocumentElement.SelectNodes("*"))
+            foreach (XmlElement node in _doc.DocumentElement.SelectNodes("*"))
             {
                 // The first entry with an exact, case-sensitive name match wins. Its value is
                 // returned trimmed.
-                if (((XmlElement)root[_varName]).InnerText.Trim() == xname)
-                    return ((XmlElement)root[_varValue]).InnerText.Trim();
+                if (node[_varName].InnerText.Trim() == xname)
+                    return node[_varValue].InnerText.Trim();
             }
             // An empty string means either that the entry is missing or that it has an empty
             // value. Callers cannot tell these apart.
@@ -598,13 +598,13 @@ namespace pos.ClientConfig
             // reload.
             bool addNew = true;
             //查找参数是否存在
-            foreach (System.Xml.XmlElement root in _doc.DocumentElement.SelectNodes("*"))
+            foreach (XmlElement node in _doc.DocumentElement.SelectNodes("*"))
             {
                 // The match is case-sensitive, so an entry whose name differs only by case is not
                 // updated. A new entry is appended instead.
-                if (((XmlElement)root[_varName]).InnerText.Trim() == elementName)
+                if (node[_varName].InnerText.Trim() == elementName)
                 {
-                    ((XmlElement)root[_varValue]).InnerText = elementValue;
+                    node[_varValue].InnerText = elementValue;
                     // Only the first matching entry is changed. Later duplicates stay in the file,
                     // and on load the last duplicate is the one that takes effect.
                     addNew = false;

@@ -57,20 +57,20 @@ namespace pos.ClientConfig
                 // If the file is missing or unreadable, this returns false after logging. All
                 // values stay empty strings.
                 _doc.Load(_mainExePath + _xmlFileName);
-                foreach (System.Xml.XmlElement root in _doc.DocumentElement.SelectNodes("*"))
+                foreach (XmlElement node in _doc.DocumentElement.SelectNodes("*"))
                 {
                     // Name matching is case-sensitive. An entry without a varName or varValue
                     // child throws, which stops the loop and leaves later values unread.
-                    if (((XmlElement)root[_varName]).InnerText.Trim() == m_UserId)
-                        _UserId = ((XmlElement)root[_varValue]).InnerText.Trim();
-					else if (((XmlElement)root[_varName]).InnerText.Trim() == m_URL)
-                        _URL = ((XmlElement)root[_varValue]).InnerText.Trim();
-                    else if (((XmlElement)root[_varName]).InnerText.Trim() == m_Password)
-                        _Password = ((XmlElement)root[_varValue]).InnerText.Trim();
-                    else if (((XmlElement)root[_varName]).InnerText.Trim() == m_BAK)
-                        _BAK = ((XmlElement)root[_varValue]).InnerText.Trim();
-					else if (((XmlElement)root[_varName]).InnerText.Trim() == m_UpData)
-                        _UpData = ((XmlElement)root[_varValue]).InnerText.Trim();
+                    if (node[_varName].InnerText.Trim() == m_UserId)
+                        _UserId = node[_varValue].InnerText.Trim();
+					else if (node[_varName].InnerText.Trim() == m_URL)
+                        _URL = node[_varValue].InnerText.Trim();
+                    else if (node[_varName].InnerText.Trim() == m_Password)
+                        _Password = node[_varValue].InnerText.Trim();
+                    else if (node[_varName].InnerText.Trim() == m_BAK)
+                        _BAK = node[_varValue].InnerText.Trim();
+					else if (node[_varName].InnerText.Trim() == m_UpData)
+                        _UpData = node[_varValue].InnerText.Trim();
                 }
             }
             catch (Exception e)
