@@ -249,7 +249,7 @@ namespace pos.ClientConfig
                     else if(node[_varName].InnerText.Trim().ToUpper() == m_PandStoreCharge.ToUpper())
                         _PandStoreCharge = bool.Parse(node[_varValue].InnerText.Trim());
                     else if(node[_varName].InnerText.Trim().ToUpper() == m_RetailPrefixNo.ToUpper())
-                        _RetailPrefixNo = node[_varValue].InnerText.ToString();
+                        _RetailPrefixNo = node[_varValue].InnerText;
                     else if (node[_varName].InnerText.Trim().ToUpper() == m_VerifyLocalMDB.ToUpper())
                         _VerifyLocalMDB = node[_varValue].InnerText.Trim();
                     else if (node[_varName].InnerText.Trim().ToUpper() == m_WellenorTeMai.ToUpper())
@@ -425,7 +425,7 @@ namespace pos.ClientConfig
                             {
                                 try
                                 {
-                                    _VIPPic = node[_varValue].InnerText.Trim().ToString();
+                                    _VIPPic = node[_varValue].InnerText.Trim();
                                 }
                                 catch
                                 {
@@ -616,7 +616,7 @@ namespace pos.ClientConfig
             if (addNew)//如果参数不存在添加新参数
                 CreateXmlConfig(elementName, elementValue);
 
-            //4、保存到XML文件中
+            //保存到XML文件中
             FileInfo fileInfo = new FileInfo(_mainExePath + _xmlFileName);
             // The file is left read-only after every save, and Save would fail on a read-only
             // file. The flag is therefore cleared first and set again afterwards.
@@ -630,10 +630,10 @@ namespace pos.ClientConfig
         //添加Xml配置文件中的一个新条目
         private static void CreateXmlConfig(string elementName, string elementValue)
         {
-            //1、加载文档
+            //加载文档
             _doc.Load(_mainExePath + _xmlFileName);
 
-            //2、创建新的内容元素
+            //创建新的内容元素
             XmlElement pos = _doc.CreateElement("pos");
 
             // The new entry has the varName and varValue children the loaders require. The third
@@ -646,10 +646,10 @@ namespace pos.ClientConfig
             varValue.InnerText = elementValue;
             pos.AppendChild(varValue);
 
-            XmlElement varDescription = _doc.CreateElement("Remark");
-            varDescription.InnerText = "";
-            pos.AppendChild(varDescription);
-            //3、添加到文件中
+            XmlElement remark = _doc.CreateElement("Remark");
+            remark.InnerText = "";
+            pos.AppendChild(remark);
+            //添加到文件中
             _doc.DocumentElement.AppendChild(pos);
         }
         public static void LoadVIPRechargeNM()
@@ -812,16 +812,13 @@ namespace pos.ClientConfig
                 // The file always holds the absolute value, and the getter always returns it
                 // negated. For example, 7 or -7 in the file yields -7, and 0 yields 0. A stored
                 // int.MinValue makes Math.Abs throw.
-                int i = Math.Abs(_listDayCount);
-                i = i * -1;
-                return i;
+                return -Math.Abs(_listDayCount);
             }
             set
             {
                 // The sign of the value is dropped before writing. Setting -10 stores 10, and the
                 // getter then returns -10.
-                int i = Math.Abs(value);
-                WriteXmlConfig(m_ListDayCount, i.ToString());
+                WriteXmlConfig(m_ListDayCount, Math.Abs(value).ToString());
             }
         }
         //会员充值路径
