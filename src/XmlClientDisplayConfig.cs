@@ -8,7 +8,7 @@ namespace pos.ClientConfig
 	/// <summary>
 	/// Static holder for the customer display settings in ClientDisplayConfig.xml. It uses the same
 	/// varName and varValue record layout and the same write-then-reload behaviour as the
-	/// application config. All values are kept as untrimmed-free raw strings with no parsing, so a
+	/// application config. All values are kept as trimmed strings with no parsing, so a
 	/// bad value surfaces only where a caller converts it.
 	/// </summary>
 	public class XmlClientDisplayConfig
@@ -185,8 +185,7 @@ namespace pos.ClientConfig
 		/// </summary>
 		private static void WriteXmlConfig(string elementName,string elementValue)
 		{
-			// True means no record with this name has been found yet.
-			bool blnHasFind=true;
+			bool addNew=true;
 			//遍历所有元素(记录)
 			foreach(XmlElement node in _doc.DocumentElement.SelectNodes("*"))
 			{
@@ -195,12 +194,12 @@ namespace pos.ClientConfig
 					// Changes the document as last loaded. The save below replaces the whole file
 					// with that copy.
 					node[_varValue].InnerText=elementValue;
-					blnHasFind=false;
+					addNew=false;
 					break;
 				}
 			}
 			//没有找到要修改的值 新增
-			if(blnHasFind)
+			if(addNew)
 				CreateXmlConfig(elementName,elementValue);
 
 			//更改文件属性为系统，以避免被改动
