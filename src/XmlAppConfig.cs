@@ -268,9 +268,9 @@ namespace pos.ClientConfig
 		//装载当前机器上收银用户最后的打印模板
 		public static void LoadPrintTemplate()
 		{
-            var printerName = LoadOneElement(m_PrintTemplate);
-			if (printerName.Length != 0)
-				_PrintTemplate = printerName;
+            var printTemplate = LoadOneElement(m_PrintTemplate);
+			if (printTemplate.Length != 0)
+				_PrintTemplate = printTemplate;
 		}
 		//修改Xml中节点配置
 		public static void ModXmlConfig(string elementName,string elementValue)
@@ -300,8 +300,7 @@ namespace pos.ClientConfig
 		/// </summary>
 		private static void WriteXmlConfig(string elementName,string elementValue)
 		{
-			// True means no record has been found yet.
-			bool blnHasFind=true;
+			bool addNew=true;
 			//遍历所有元素(记录)
 			foreach(XmlElement node in _doc.DocumentElement.SelectNodes("*"))
 			{
@@ -310,12 +309,12 @@ namespace pos.ClientConfig
 					// Edits the document as it was last loaded. Any change to the file made by
 					// another writer since then is overwritten by the save below.
 					node[_varValue].InnerText=elementValue;
-					blnHasFind=false;
+					addNew=false;
 					break;
 				}
 			}
 			//没有找到要修改的值 新增
-			if(blnHasFind)
+			if(addNew)
 				CreateXmlConfig(elementName,elementValue);
 
 			//更改文件属性为系统，以避免被改动
@@ -552,8 +551,7 @@ namespace pos.ClientConfig
 				// process working directory.
 				if (AccessFileName.ToUpper() == "CYVALIX60POS.MDB")
 				{
-					var ss = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + MainExePath + AccessFileName + ";Persist Security Info=False;Jet OLEDB:Database Password=" + AccessPassword;
-					return ss;
+					return "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + MainExePath + AccessFileName + ";Persist Security Info=False;Jet OLEDB:Database Password=" + AccessPassword;
 				}
 				return "Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+ AccessFileName + ";Persist Security Info=False;Jet OLEDB:Database Password=" + AccessPassword; 
 			}
