@@ -44,11 +44,9 @@ namespace pos.ClientConfig
         public const string TDefCountMinChgWSName = "TDefCountMinChgPWS.asmx";
 		
 		//在线POS中用到的所有类
+		// Entries in this group sit in the OnLineSOS subfolder, except TBusFakePWSName, which is
+		// at the root.
         public const string TDefWeatherName = "OnLineSOS/TDefWeatherPWS.asmx";
-		/// <summary>
-		/// Entries in this group sit in the OnLineSOS subfolder, except TBusFakePWSName, which is
-		/// at the root.
-		/// </summary>
 		public const string TDefTemperaName = "OnLineSOS/TDefTemperaPWS.asmx";
 		public const string TDefDateWeaName = "OnLineSOS/TDefDateWeaPWS.asmx";
 		public const string TDefStoreMTargetName = "OnLineSOS/TDefStoreMTargetPWS.asmx";
@@ -64,10 +62,8 @@ namespace pos.ClientConfig
         public const string TBusSalretPWSName = "OnLineSOS/TBusSalretPWS.asmx";
 
         //查询方式
+        // Query services live under the QueryData subfolder.
         public const string StoreStockQueryPWSName = "QueryData/StoreStockQueryPWS.asmx";
-        /// <summary>
-        /// Query services live under the QueryData subfolder.
-        /// </summary>
         public const string SalesRecordQueryPWSName = "QueryData/SalesRecordQueryPWS.asmx";
         public const string StockSalesQueryPWSName = "QueryData/StockSalesQueryPWS.asmx";
         public const string TargetQueryPWSName = "QueryData/TargetQueryPWS.asmx";
@@ -81,10 +77,8 @@ namespace pos.ClientConfig
 		public const string TDefBuyerWSName = "TDefBuyerPWS.asmx";
 
 		//----------*******--------------视图类WebService路径----------********------
+        // Views entries live under the Views subfolder.
 		public const string VDefTranTypeName="Views/VDefTranTypePWS.asmx";
-        /// <summary>
-        /// Views entries live under the Views subfolder.
-        /// </summary>
         public const string VDefPandTypeName = "Views/VDefPandTypePWS.asmx";
         public const string VDefAdjTypeName = "Views/VDefAdjTypePWS.asmx";
 
