@@ -72,7 +72,6 @@ namespace pos.ClientConfig
                 result+=e.Errors[i].ToString();
             }
             WriteMessage(result, EventLogEntryType.Error);
-            result=string.Empty;
         }
         /// <summary>
         /// 记录操作日志
